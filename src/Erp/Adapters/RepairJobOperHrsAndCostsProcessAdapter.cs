@@ -3,14 +3,10 @@ using System.Data;
 using Ice.Lib.Framework;
 using Ice.Lib.ExceptionHandler;
 using Ice.Core;
-using Ice.Lib.Data;
-using Ice.Lib.Searches;
-using Ice.Lib.Customization;
 using Infragistics.Win.UltraWinGrid;
 using Ice.UI;
 using Erp.Proxy.Proc;
 using Erp.Proc;
-using Erp.Contracts;
 
 namespace Erp.Adapters
 {
@@ -249,7 +245,7 @@ namespace Erp.Adapters
          try
          {
                // The dataset is sent as it stands, so callers commit pending edits beforehand.
-               processBO.SubmitToAgent(processData, agentID, agentSchedNum, agentTaskNum, "Erp.UIProc.DeleteWhenClosedOrderRelProcess");
+               processBO.SubmitToAgent(processData, agentID, agentSchedNum, agentTaskNum, "Erp.UIProc.RepairJobOperHrsAndCostsProcess");
          }
          catch
          {

@@ -3,9 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Ice.Lib.Framework;
-using Ice.Lib.Customization;
-using Ice.Lib.ExtendedProps;
-using Ice.UI.FormFunctions;
 using Ice.UI;
 using Ice.Core;
 using System.Resources; 
@@ -154,7 +151,7 @@ namespace Erp.UI.Proc.RepairJobOperHrsAndCostsProcess
     /// <summary>
     /// Transaction for the process form.
     /// </summary>
-    public class Transaction : Ice.Lib.Framework.EpiProcedureTrans
+    public partial class Transaction : Ice.Lib.Framework.EpiProcedureTrans
     {
         private Erp.Adapters.RepairJobOperHrsAndCostsProcessAdapter adapter;
 
@@ -230,7 +227,7 @@ namespace Erp.UI.Proc.RepairJobOperHrsAndCostsProcess
         /// </summary>
         protected override void adapterRunDirect()
         {
-
+            RunDirect();
         }
 
         /// <summary>

@@ -1,12 +1,9 @@
 using Ice;
-using Ice.UI.FormFunctions;
 using Ice.Lib.Framework;
 
-using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win;
 using System.Windows.Forms;
-using Erp.Contracts.Proc;
 using System.Xml.Serialization;
 namespace Erp.UI.Proc.RepairJobOperHrsAndCostsProcess
 {

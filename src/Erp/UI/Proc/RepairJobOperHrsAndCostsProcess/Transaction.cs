@@ -1,11 +1,10 @@
 using System.Windows.Forms;
 using Ice.Lib.Framework;
-using Erp.Contracts.Proc;
 using System.Xml.Serialization;
 
 namespace Erp.UI.Proc.RepairJobOperHrsAndCostsProcess
 {
-    public partial class Transaction : EpiTransaction
+    public partial class Transaction : EpiProcedureTrans
     {
         /// <summary>
         /// Only forwards the process to the base transaction; this screen adds no members of its
