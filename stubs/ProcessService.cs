@@ -88,17 +88,24 @@ namespace Erp.Proxy.Proc
 
         public void SubmitToAgent(RepairJobOperHrsAndCostsDataSet parameters, string agentID, long agentSchedNum, int agentTaskNum, string processID)
         {
-            AgentTasks[agentID + "/" + agentSchedNum + "/" + agentTaskNum] = new ProcessTask(processID, parameters);
+            AgentTasks[TaskKey(agentID, agentSchedNum, agentTaskNum)] = new ProcessTask(processID, parameters);
         }
 
         public RepairJobOperHrsAndCostsDataSet GetParamsFromAgent(string agentID, long agentSchedNum, int agentTaskNum)
         {
             ProcessTask task;
-            if (!AgentTasks.TryGetValue(agentID + "/" + agentSchedNum + "/" + agentTaskNum, out task))
+            if (!AgentTasks.TryGetValue(TaskKey(agentID, agentSchedNum, agentTaskNum), out task))
             {
                 throw new ApplicationException("Agent " + agentID + " holds no task " + agentTaskNum + " on schedule " + agentSchedNum + ".");
             }
-            return new ProcessTask(task.ProcessID, task.Parameters).Parameters;
+            RepairJobOperHrsAndCostsDataSet parameters = new RepairJobOperHrsAndCostsDataSet();
+            parameters.Merge(task.Parameters);
+            return parameters;
+        }
+
+        private static string TaskKey(string agentID, long agentSchedNum, int agentTaskNum)
+        {
+            return agentID + "/" + agentSchedNum + "/" + agentTaskNum;
         }
 
         public void SaveProcessTask(string processID, RepairJobOperHrsAndCostsDataSet parameters)
