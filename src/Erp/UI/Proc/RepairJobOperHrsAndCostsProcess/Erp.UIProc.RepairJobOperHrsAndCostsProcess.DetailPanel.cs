@@ -242,18 +242,18 @@ namespace Erp.UI.Proc.RepairJobOperHrsAndCostsProcess
         /// <summary>
         /// adapterSubmitToAgent
         /// </summary>
-        protected override void adapterSubmitToAgent(string agentID, long angetSchedNum, int agentTaskNum)
+        protected override void adapterSubmitToAgent(string agentID, long agentSchedNum, int agentTaskNum)
         {
 			preSubmit();
-            adapter.SubmitToAgent(agentID, angetSchedNum, agentTaskNum);
+            adapter.SubmitToAgent(agentID, agentSchedNum, agentTaskNum);
         }
 
         /// <summary>
         /// adapterGetParamsFromAgent
         /// </summary>
-        protected override void adapterGetParamsFromAgent(string agentID, long angetSchedNum, int agentTaskNum)
+        protected override void adapterGetParamsFromAgent(string agentID, long agentSchedNum, int agentTaskNum)
         {
-            adapter.GetParamsFromAgent(agentID,angetSchedNum, agentTaskNum);
+            adapter.GetParamsFromAgent(agentID,agentSchedNum, agentTaskNum);
         }
 
 
