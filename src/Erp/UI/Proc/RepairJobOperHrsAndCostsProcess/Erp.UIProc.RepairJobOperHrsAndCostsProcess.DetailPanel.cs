@@ -47,7 +47,7 @@ namespace Erp.UI.Proc.RepairJobOperHrsAndCostsProcess
             this.components = new System.ComponentModel.Container();
  
             ComponentResourceManager resources = new ComponentResourceManager(typeof(DetailPanel));
-            Infragistics.Win.Appearance appearance = new Infragistics.Win.Appearance();
+            Infragistics.Win.Appearance appearance1 = new Infragistics.Win.Appearance();
             Infragistics.Win.Appearance appearance2 = new Infragistics.Win.Appearance();
             Infragistics.Win.UltraWinGrid.UltraGridBand ultraGridBand1 = new Infragistics.Win.UltraWinGrid.UltraGridBand("", -1);
             this.groupBox2 = new Ice.Lib.Framework.EpiGroupBox();
@@ -88,8 +88,8 @@ namespace Erp.UI.Proc.RepairJobOperHrsAndCostsProcess
             // 
             // txtLogFile
             // 
-            resources.ApplyResources(appearance, "appearance1");
-            this.txtLogFile.Appearance = appearance;
+            resources.ApplyResources(appearance1, "appearance1");
+            this.txtLogFile.Appearance = appearance1;
             this.txtLogFile.AutoSize = false;
             this.txtLogFile.DBColumn = "LogFilename";
             this.txtLogFile.EpiBinding = "ProcedureParam.LogFilename";
